@@ -54,7 +54,7 @@ namespace PELDEBEX.Library.SendItems.Tests
 			using (frmSendItems form = new frmSendItems(m_handler))
 			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
 			{
-				// The warning is modal: the timer ticks inside its message loop and closes it.
+				// The warning is modal: the timer ticks inside its message loop, reads it (Mono keeps the text in msgbox_text) and closes it.
 				timer.Tick += (sender, e) =>
 				{
 					warning = Application.OpenForms.Cast<Form>().FirstOrDefault(open => open != form);
