@@ -21,7 +21,7 @@ namespace PELDEBEX.Library.SendItems.Example
 	}
 
 	/// <summary>
-	/// Sends the arguments before "--to" to the users named after it, by writing each to the console.
+	/// Offers the arguments before "--to" as items and those after it as users, and sends by writing each pair to the console.
 	/// </summary>
 	public class ArgumentsSendHandler : ISendHandler
 	{

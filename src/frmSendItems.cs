@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using PELDEBEX.Client.Framework.Business;
 using Microsoft.Extensions.Logging;
 
@@ -74,7 +75,7 @@ namespace PELDEBEX.Library.SendItems
 
 		private bool Send()
 		{
-			SendArgs sendArgs = new SendArgs(this.m_items, this.m_users);
+			SendArgs sendArgs = new SendArgs(this.m_lstFrom.SelectedIndices.Cast<int>().Select(i => this.m_items[i]).ToArray(), this.m_lstTo.SelectedIndices.Cast<int>().Select(i => this.m_users[i]).ToArray());
 			try
 			{
 				// A success returns true. Any exception is logged, shown as a warning, and returns

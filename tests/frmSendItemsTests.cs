@@ -31,14 +31,16 @@ namespace PELDEBEX.Library.SendItems.Tests
 		}
 
 		[Fact]
-		public void SendHandsTheItemsUsersAndDialogToTheHandlerAndEndsWithOk()
+		public void SendHandsTheSelectedItemsUsersAndDialogToTheHandlerAndEndsWithOk()
 		{
 			using (frmSendItems form = new frmSendItems(m_handler))
 			{
+				List(form, "m_lstFrom").SelectedIndex = 1;
+				List(form, "m_lstTo").SelectedIndex = 0;
 				form.Shown += (sender, e) => form.AcceptButton.PerformClick();
 				Assert.Equal(DialogResult.OK, form.ShowDialog());
-				Assert.Same(m_handler.Items, m_handler.SentArgs.Items);
-				Assert.Same(m_handler.Users, m_handler.SentArgs.Users);
+				Assert.Equal(new object[] { "Budget.xlsx" }, m_handler.SentArgs.Items);
+				Assert.Same(m_handler.Users[0], Assert.Single(m_handler.SentArgs.Users));
 				Assert.Same(form, m_handler.SentFrom);
 			}
 		}
@@ -156,7 +158,12 @@ namespace PELDEBEX.Library.SendItems.Tests
 
 		private static object[] ListItems(Form form, string name)
 		{
-			return ((ListBox)form.Controls.Find(name, true)[0]).Items.Cast<object>().ToArray();
+			return List(form, name).Items.Cast<object>().ToArray();
+		}
+
+		private static ListBox List(Form form, string name)
+		{
+			return (ListBox)form.Controls.Find(name, true)[0];
 		}
 	}
 
