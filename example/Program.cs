@@ -35,15 +35,15 @@ namespace PELDEBEX.Library.SendItems.Example
 
 		public UserItem[] Users { get; }
 
-		public void Send(SendArgs obj, Form frm)
+		public void Send(SendArgs sendArgs, Form form)
 		{
-			if (obj.Users.Length == 0)
+			if (sendArgs.Users.Length == 0)
 			{
 				throw new InvalidOperationException("No user to send the items to.");
 			}
-			foreach (object item in obj.Items)
+			foreach (object item in sendArgs.Items)
 			{
-				foreach (UserItem user in obj.Users)
+				foreach (UserItem user in sendArgs.Users)
 				{
 					Console.WriteLine("Sent " + item + " to " + user.Name);
 				}

@@ -15,5 +15,5 @@ public interface ISendHandler
 	/// <summary>
 	/// Runs the send from the given form, using the given arguments.
 	/// </summary>
-	void Send(SendArgs obj, Form frm);
+	void Send(SendArgs sendArgs, Form form);
 }

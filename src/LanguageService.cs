@@ -34,5 +34,5 @@ namespace PELDEBEX.Client.Language
 	/// <summary>
 	/// Handles a change of the current language to the given culture.
 	/// </summary>
-	public delegate void LanguageChangedDlg(object sender, string CultureCode);
+	public delegate void LanguageChangedDlg(object sender, string cultureCode);
 }

@@ -43,13 +43,13 @@ namespace PELDEBEX.Library.SendItems
 			this.m_items = m_sendHandler.Items;
 			this.m_users = m_sendHandler.Users;
 
-			foreach (object i in this.m_items)
+			foreach (object item in this.m_items)
 			{
-				this.m_lstFrom.Items.Add(i);
+				this.m_lstFrom.Items.Add(item);
 			}
-			foreach (UserItem u in this.m_users)
+			foreach (UserItem user in this.m_users)
 			{
-				this.m_lstTo.Items.Add(u.Name);
+				this.m_lstTo.Items.Add(user.Name);
 			}
 
 			// Defaults to Cancel, so closing the dialog any way other than a successful send
@@ -245,7 +245,7 @@ namespace PELDEBEX.Library.SendItems
 			this.Close();
 		}
 
-        private void LanguageChanged(object sender, string CultureCode)
+        private void LanguageChanged(object sender, string cultureCode)
         {
             // The event may be raised on a non-UI thread. BeginInvoke queues the update on the
             // form's thread without waiting for it.

@@ -180,10 +180,10 @@ namespace PELDEBEX.Library.SendItems.Tests
 
 		public UserItem[] Users { get; } = { new UserItem { Name = "alice" }, new UserItem { Name = "bob" } };
 
-		public void Send(SendArgs obj, Form frm)
+		public void Send(SendArgs sendArgs, Form form)
 		{
-			SentArgs = obj;
-			SentFrom = frm;
+			SentArgs = sendArgs;
+			SentFrom = form;
 			if (Failure != null)
 			{
 				throw Failure;
