@@ -86,9 +86,7 @@ namespace PELDEBEX.Library.SendItems
 			catch (Exception ex)
 			{
 				_logger.LogError(ex, "160.86");
-                string @string = PELDEBEX.Client.Language.LanguageService.GetString(46);
-                string string2 = PELDEBEX.Client.Language.LanguageService.GetString(126);
-				PELDEBEX.Library.FormLibrary.PELDEBEXMessageBox.Show(this, @string, string2, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+				PELDEBEX.Library.FormLibrary.PELDEBEXMessageBox.Show(this, PELDEBEX.Client.Language.LanguageService.GetString(46), PELDEBEX.Client.Language.LanguageService.GetString(126), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 				return false;
 			}
 		}
